@@ -17,5 +17,6 @@ public class banner : MonoBehaviour
 
     public void S()
     {
+        SDKManager.GetInstance().AdShowRequest_Unity(1);
     }
 }
