@@ -51,7 +51,7 @@ public static class Program
 		Button button = go?.GetComponent<Button>();
 		string refused = go == null ? "no active object there" : button == null ? "not a button" : !button.interactable ? "not interactable" : null;
 		for (Transform t = go?.transform; t != null && refused == null; t = t.parent)
-			if (t.GetComponent<Menu>() != null && !t.GetComponent<Menu>().IsOpen) refused = "its menu " + t.name + " is closed";
+			if (t.GetComponent<Menu>()?.IsOpen == false) refused = "its menu " + t.name + " is closed";
 		if (refused != null) Console.WriteLine("can't click " + path + ": " + refused);
 		else button.onClick.Invoke();
 	}

@@ -21,10 +21,11 @@ public class GlobalVariables {
 		if (PlayerPrefs.HasKey ("LockedItems")) {
 			lockedItems = PlayerPrefs.GetString ("LockedItems");
 		} else {
-			GameObject lockedObjects = GameObject.Find ("LockedObjects");
-			if (lockedObjects != null) {
-				lockedObjects.GetComponent<LockedObjects> ().GenerateString ();
-				lockedItems = lockedObjects.GetComponent<LockedObjects> ().lockString;
+			GameObject holder = GameObject.Find ("LockedObjects");
+			if (holder != null) {
+				LockedObjects lockedObjects = holder.GetComponent<LockedObjects> ();
+				lockedObjects.GenerateString ();
+				lockedItems = lockedObjects.lockString;
 			}
 		}
 	}

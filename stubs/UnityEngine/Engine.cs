@@ -46,7 +46,7 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in behaviours.ToArray())
                 if (Live(behaviour) && behaviour.started) Call(behaviour, "Update");
             foreach (Coroutine coroutine in coroutines.ToArray())
-                if (!coroutine.done && coroutine.wake < time && coroutine.owner.gameObject?.destroyed != true) coroutine.Step();
+                if (!coroutine.done && coroutine.wake < time) coroutine.Step();
             coroutines.RemoveAll(c => c.done);
             Input.buttonDown = null;
             if (pending >= 0) Load();
@@ -54,7 +54,7 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour behaviour)
         {
-            return behaviour.enabled && !behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy;
+            return behaviour.enabled && behaviour.gameObject.activeInHierarchy;
         }
 
         static void Load()
@@ -86,9 +86,15 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray()) Wake(child.gameObject);
         }
 
+        internal static MethodInfo Method(MonoBehaviour behaviour, string methodName)
+        {
+            return behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+        }
+
+        /// <summary>Calls a method by name, with the arguments when it takes any.</summary>
         internal static object Call(MonoBehaviour behaviour, string methodName, params object[] args)
         {
-            MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo method = Method(behaviour, methodName);
             return method?.Invoke(behaviour, method.GetParameters().Length == 0 ? null : args);
         }
     }

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -75,10 +74,9 @@ namespace UnityEngine
             bool received = false;
             foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
             {
-                MethodInfo method = behaviour.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                if (method == null) continue;
+                if (Engine.Method(behaviour, methodName) == null) continue;
                 received = true;
-                method.Invoke(behaviour, method.GetParameters().Length == 0 ? null : new[] { value });
+                Engine.Call(behaviour, methodName, value);
             }
             if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
         }
@@ -110,7 +108,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class
         {
-            return this is T self ? self : gameObject.GetComponent<T>();
+            return gameObject.GetComponent<T>();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
