@@ -72,8 +72,9 @@ public class LockButton : MonoBehaviour {
 
 	public void unlockThisItem(){
 		gameObject.SetActive (false);
-		// The parent's name is cut from the lock list, which is then saved and reloaded.
-		GlobalVariables.lockedItems = GlobalVariables.lockedItems.Replace (transform.parent.name, "");
+		// The parent's whole name (between "#" and "!" separators) is cut from the lock list, which
+		// is then saved and reloaded.
+		GlobalVariables.lockedItems = System.Text.RegularExpressions.Regex.Replace (GlobalVariables.lockedItems, "(?<![^#!])" + System.Text.RegularExpressions.Regex.Escape (transform.parent.name) + "(?![^#!])", "");
 		PlayerPrefs.SetString ("LockedItems", GlobalVariables.lockedItems);
 		GlobalVariables.LoadLockedItems ();
 		// The owning button is re-enabled and clicked so the item applies right after unlocking.

@@ -26,6 +26,7 @@ public class SDKManager : MonoBehaviour
         // Renaming the object fixes the target name that native code addresses its callbacks to,
         // whatever the object was called in the scene.
         gameObject.name = "SDKManager";
+        instance = this;
         // Keeps the callback target alive across scene loads, so callbacks still find an object
         // after the scene changes.
         DontDestroyOnLoad(gameObject);
@@ -131,6 +132,8 @@ public class SDKManager : MonoBehaviour
     public void onAdClose(System.Object obj)
     {
         print("WD_LOG--onAdClose--obj:" + obj);
+        // A reward video that closes gives its pending reward, as a click on it does.
+        onAdClick(obj);
     }
 
     /// <summary>
@@ -151,7 +154,7 @@ public class SDKManager : MonoBehaviour
         print("WD_LOG--onAdFailed--obj:" + obj);
         Debug.Log("这里走到Failed" + obj+"  这是金币激励：  "+addCoins.jili);
         // The flag is only set while a rewarded coin ad is pending. Clearing it makes one failure
-        // show the toast once, and stops a later click from granting coins.
+        // show the toast once, and stops a later click or close from granting coins or an unlock.
         if(addCoins.jili){
             AndroidJavaClass makeToast = new AndroidJavaClass("android.widget.Toast");
             // Toasts must be created on the Android UI thread, while this callback can arrive on
@@ -160,6 +163,7 @@ public class SDKManager : MonoBehaviour
                 makeToast.CallStatic<AndroidJavaObject>("makeText", ao, "今日次数已达上限", makeToast.GetStatic<int>("LENGTH_LONG")).Call("show");
             }));
             addCoins.jili = false;
+            addCoins.jili2 = false;
         }
     }
     
@@ -171,7 +175,7 @@ public class SDKManager : MonoBehaviour
     {
         Debug.Log("走到这了  " + addCoins.jili);
         // Each flag grants at most once: it is cleared right after its reward, so repeated click
-        // callbacks give nothing more.
+        // or close callbacks give nothing more.
         if(addCoins.jili){
             addCoins.GetInstance().add();
             addCoins.jili = false;

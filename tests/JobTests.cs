@@ -34,12 +34,16 @@ public class JobTests
 	}
 
 	[Fact]
-	public void A_video_click_gives_20_coins_once()
+	public void A_video_click_or_close_gives_20_coins_once()
 	{
 		Start();
 		Do("click Canvas/FreeCoins/ButtonVideo", "send SDKManager onAdClick x", "send SDKManager onAdClick x");
 		Assert.Contains("phone: reward video shown", Output.ToString());
 		Assert.Equal(20, Coins);
+		Do("click Canvas/FreeCoins/ButtonVideo", "send SDKManager onAdClose x");
+		Assert.Equal(40, Coins);
+		Do("click Canvas/FreeCoins/ButtonAd", "send SDKManager onAdClick x");
+		Assert.Equal(40, Coins);
 	}
 
 	[Fact]

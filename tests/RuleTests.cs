@@ -32,7 +32,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void CheckForRequirements_opens_the_shop_refuses_89_coins_and_unlocks_by_video_click()
+	public void CheckForRequirements_opens_the_shop_refuses_89_coins_and_unlocks_by_video_click_not_after_a_failure()
 	{
 		OpenDesign(89);
 		Do("click " + Design + "Heels/ButtonHeel3/Heel3/Lock");
@@ -40,6 +40,8 @@ public class RuleTests
 		Assert.Equal("金币不足!", Text("Canvas/PopUps/PopUpDialog/AnimationHolder/Body/HeaderHolder/TextHeader"));
 		Assert.Equal(89, Coins);
 		Assert.True(At(Design + "Heels/ButtonHeel3/Heel3/Lock").activeSelf);
+		Do("click " + Design + "Heels/ButtonHeel4/Heel4/Lock", "send SDKManager onAdFailed x", "send SDKManager onAdClick x");
+		Assert.True(At(Design + "Heels/ButtonHeel4/Heel4/Lock").activeSelf);
 		Do("click " + Design + "Heels/ButtonHeel4/Heel4/Lock", "send SDKManager onAdClick x");
 		Assert.Equal(Design + "Heels/ButtonHeel4/Heel4/Lock", GlobalVariables.unlockPath);
 		Assert.False(At(Design + "Heels/ButtonHeel4/Heel4/Lock").activeSelf);
